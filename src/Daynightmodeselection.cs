@@ -40,11 +40,12 @@ public class Daynightmodeselection : MonoBehaviour {
 
 	public void Daymodeselected()
 	{
+		Menupage.Nightmode = false;
 	}
 
 	public void Nightmodeselected()
 	{
-		
+		Menupage.Nightmode = true;
 	}  
 
 	/// <summary>

@@ -471,13 +471,13 @@ public class Gamecontrol : MonoBehaviour {
 
 
 			}
-			// The count starts at 0 and only increases here, so this voice plays on the first
-			// overtake worth more than 6 and not after that.
+			// count counts the overtakes, so this voice plays on the first and every tenth one
+			// after it when it is worth more than 6.
 			if(value>6 && count%10==0)
 			{
 				PlayplayerSolovoicenow(5);
-				count++;
 			}
+			count++;
 
 		}
 		
