@@ -124,6 +124,7 @@ namespace UnityEngine
 			}
 		}
 		public Transform GetChild(int index) => children[index];
+		public int childCount => children.Count;
 		internal Vector3 lossyScale => parentRef is null ? localScale : Vector3.Scale(parentRef.lossyScale, localScale);
 		public Quaternion rotation
 		{
