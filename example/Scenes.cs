@@ -253,6 +253,7 @@ public static class Scenes
 		for (int i = 0; i < 3; i++) effects[i] = Hiding("Coineffect", bike, 1);
 		Followcam shadow = Make("Shadow", bike).AddComponent<Followcam>();
 		shadow.Playeobj = bike;
+		shadow.Distance = 1.5f;
 
 		player._Controltype = Gamecontrol.Controltype.Mobile;
 		player.Showhandle = true;

@@ -50,4 +50,60 @@ public abstract class Play
 		Host.Run(5.1f);
 		return Gamecontrol.Obj;
 	}
+
+	/// <summary>
+	/// Something the bike rides through this frame: a trigger with the tag the game reads.
+	/// </summary>
+	protected static GameObject Touch(string tag, string name = null)
+	{
+		GameObject thing = new GameObject(name ?? tag) { tag = tag };
+		thing.AddComponent<BoxCollider>().isTrigger = true;
+		thing.transform.position = Gamecontrol.Obj.transform.position;
+		Host.Frame();
+		return thing;
+	}
+
+	protected static void Move(Component rider, float z)
+	{
+		Vector3 at = rider.transform.position;
+		rider.transform.position = new Vector3(at.x, at.y, z);
+		Host.Frame();
+	}
+
+	protected static MovingAICar Vehicleahead(Component rider, float x, float z)
+	{
+		Object made = Object.Instantiate(Resources.Load("Prefabs/Vehicle1"), rider.transform.position + new Vector3(x, 0.3f, z), Quaternion.identity);
+		return ((GameObject)made).transform.GetChild(0).GetComponent<MovingAICar>();
+	}
+
+	/// <summary>
+	/// From the challenge page: plays the challenge, reaches its goal and comes back.
+	/// </summary>
+	protected static void Win(int number)
+	{
+		Get<Missionselectionpage>().Challengeclicked(number);
+		Gamecontrol bike = Ride();
+		UIcontrol.Missiondata goal = UIcontrol.Obj.Allmissions[number];
+		switch (goal.Currentmissintype)
+		{
+			case UIcontrol.Missiondata.Missiontype.Coins:
+				for (int i = 0; i < goal.Cointargetvalue; i++) Touch("Coin");
+				break;
+			case UIcontrol.Missiondata.Missiontype.Distance:
+				Move(bike, bike.transform.position.z + goal.Distancevalue * 4);
+				break;
+			case UIcontrol.Missiondata.Missiontype.Overtake:
+				for (int i = 0; i < goal.Overtakevalue; i++) Touch("Scoretrigger", "Heavy Scoretrigger");
+				break;
+			case UIcontrol.Missiondata.Missiontype.Checkpoint:
+				Move(bike, UIcontrol.Obj.Checkpointobj.transform.position.z);
+				break;
+			case UIcontrol.Missiondata.Missiontype.Booster:
+				for (int i = 0; i < goal.Boostervalue; i++) Touch("Booster");
+				break;
+		}
+		Host.Run(2.6f);
+		UIcontrol.Obj.Nextbuttonclicked();
+		Host.Run(1.7f);
+	}
 }
