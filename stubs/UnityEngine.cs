@@ -629,8 +629,15 @@ namespace UnityEngine
 					if (!b.destroyed && b.awoken) Send(b, message, argument);
 		}
 
+		// A scene asked for during the last frame, or between frames, loads before this one runs.
 		public static void Frame()
 		{
+			if (sceneToLoad != null)
+			{
+				string name = sceneToLoad;
+				sceneToLoad = null;
+				LoadScene(name);
+			}
 			Time.deltaTime = FrameTime * Time.timeScale;
 			time += Time.deltaTime;
 			foreach (MonoBehaviour b in objects.ToArray().SelectMany(Behaviours))
@@ -656,12 +663,6 @@ namespace UnityEngine
 			foreach (Routine r in routines.Where(r => r.due <= time + 1e-6).ToArray()) Step(r);
 			Each("LateUpdate");
 			Input.down.Clear();
-			if (sceneToLoad != null)
-			{
-				string name = sceneToLoad;
-				sceneToLoad = null;
-				LoadScene(name);
-			}
 		}
 
 		public static void Run(float seconds)

@@ -32,22 +32,22 @@ public abstract class Play
 	protected static GameObject Find(string name) => Host.Objects.First(o => o.name == name);
 
 	/// <summary>
-	/// Day, one-way unless said, the chosen bike, then the 5-second intro.
+	/// Day, one-way unless said, the chosen bike, then the wait (the 5-second intro unless said).
 	/// </summary>
-	protected static Gamecontrol Race(bool twoway = false)
+	protected static Gamecontrol Race(bool twoway = false, float wait = 5.1f)
 	{
 		Get<Modeselectionpage>().ShowDayNightmodeselection();
 		Host.Run(0.6f);
 		if (twoway) Get<Daynightmodeselection>().Twowayclicked(false);
 		else Get<Daynightmodeselection>().Onewayclicked(false);
-		return Ride();
+		return Ride(wait);
 	}
 
-	protected static Gamecontrol Ride()
+	protected static Gamecontrol Ride(float wait = 5.1f)
 	{
 		Host.Run(0.6f);
 		Get<Upgradepage>().Playclicked();
-		Host.Run(5.1f);
+		Host.Run(wait);
 		return Gamecontrol.Obj;
 	}
 
