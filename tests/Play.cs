@@ -82,8 +82,13 @@ public abstract class Play
 	protected static void Win(int number)
 	{
 		Get<Missionselectionpage>().Challengeclicked(number);
-		Gamecontrol bike = Ride();
-		UIcontrol.Missiondata goal = UIcontrol.Obj.Allmissions[number];
+		Reach(Ride(), UIcontrol.Obj.Allmissions[number]);
+		UIcontrol.Obj.Nextbuttonclicked();
+		Host.Run(1.7f);
+	}
+
+	protected static void Reach(Gamecontrol bike, UIcontrol.Missiondata goal)
+	{
 		switch (goal.Currentmissintype)
 		{
 			case UIcontrol.Missiondata.Missiontype.Coins:
@@ -103,7 +108,5 @@ public abstract class Play
 				break;
 		}
 		Host.Run(2.6f);
-		UIcontrol.Obj.Nextbuttonclicked();
-		Host.Run(1.7f);
 	}
 }
