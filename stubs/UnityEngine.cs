@@ -23,11 +23,8 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 
 		public static T Instantiate<T>(T original) where T : Object => (T)(Object)Host.Spawn(original as GameObject);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			GameObject made = Host.Spawn(original as GameObject, position, rotation);
-			return (T)(Object)made;
-		}
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+			(T)(Object)Host.Spawn(original as GameObject, position, rotation);
 		public static void Destroy(Object obj) => Host.Destroy(obj);
 		public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).keepOnLoad = true;
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Component =>
