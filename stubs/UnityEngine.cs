@@ -61,7 +61,7 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			activeSelf = value;
 			if (live && !was && activeInHierarchy) Host.Enable(this);
-			if (live && was && !activeInHierarchy) Host.Disabled(this);
+			if (live && was && !activeInHierarchy) Host.StopRoutines();
 		}
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 		public T AddComponent<T>() where T : Component, new()
@@ -537,7 +537,7 @@ namespace UnityEngine
 			if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
 		}
 
-		internal static void Disabled(GameObject o) => routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
+		internal static void StopRoutines() => routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static MethodInfo Find(Type type, string name)
@@ -581,7 +581,7 @@ namespace UnityEngine
 				if (Runs(b) && b.started) Send(b, message);
 		}
 
-		internal static IEnumerable<Collider> ActiveColliders() =>
+		internal static Collider[] ActiveColliders() =>
 			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray();
 
 		static void PhysicsStep(float dt)
@@ -593,7 +593,7 @@ namespace UnityEngine
 				if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				rb.transform.position = rb.transform.position + v * dt;
 			}
-			Collider[] all = ActiveColliders().ToArray();
+			Collider[] all = ActiveColliders();
 			var bounds = all.Select(c => c.Bounds()).ToArray();
 			var bodies = all.Select(c => c.attachedRigidbody).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
@@ -612,8 +612,9 @@ namespace UnityEngine
 			foreach (var (a, b, point) in fresh)
 			{
 				bool trigger = a.isTrigger || b.isTrigger;
-				Tell(a, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? b : new Collision { transform = b.bodyTransform, contacts = new[] { new ContactPoint { point = point } } });
-				Tell(b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? a : new Collision { transform = a.bodyTransform, contacts = new[] { new ContactPoint { point = point } } });
+				object About(Collider other) => trigger ? other : new Collision { transform = other.bodyTransform, contacts = new[] { new ContactPoint { point = point } } };
+				Tell(a, trigger ? "OnTriggerEnter" : "OnCollisionEnter", About(b));
+				Tell(b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", About(a));
 			}
 		}
 
