@@ -85,6 +85,7 @@ public class AIcontrol : MonoBehaviour
 		Maxspeed *= 10; 
 		Nitroeffect.SetActive(false);
 		Intronow = true;
+		Boosterclicked = false;
 		// The rider stays still during a 5 s intro; Startnow begins the race.
 		this.Invoke("Startnow",5); 
 		Boostermaxspeed = Maxspeed + 20;

@@ -240,8 +240,8 @@ public class Gamecontrol : MonoBehaviour {
 			Chasisobj.transform.rotation = Quaternion.Lerp (Chasisobj.transform.rotation, Quaternion.Euler (0.0f, 0.0f,0.0f), 3.5f * Time.deltaTime);
 		}
 
-		// While the booster is held the speed may go above Maxspeed, up to Boostermaxspeed.
-		if (!Boosterclicked) {
+		// While the boost runs the speed may go above Maxspeed, up to Boostermaxspeed.
+		if (!IsBooster) {
 			speed=Mathf.Clamp (speed, 5.0f,Maxspeed);
 		}
 		Forcedir=Vector3.forward*speed;

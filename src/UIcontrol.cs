@@ -275,10 +275,8 @@ public class UIcontrol : MonoBehaviour
   }
   public void ShowmultiplayerLevelfinished()
   {
-    if(!Missioncompletednow)
-    {
-      Missioncompletednow = true;
-    }
+    if(Missioncompletednow) return;
+    Missioncompletednow = true;
     MissionText.text = "CHALLENGE COMPLETED!";
     Missionobj.SetActive(true);
     Missiontimerobj.SetActive(false);

@@ -96,6 +96,12 @@ public class GoalTests : Play
 		Assert.True(ui.Levelcompleteset.activeSelf);
 		Assert.True(Gamecontrol.Collectedcoins >= ui.Multiplayerrewardvalue);
 		Assert.Equal(Gamecontrol.Collectedcoins, PlayerPrefs.GetInt(Upgradepage.Totalcash));
+
+		// Next within the rider's 4 s boost: the next race's rider starts without it.
+		ui.Nextbuttonclicked();
+		Host.Run(1.7f);
+		Ride();
+		Assert.False(AIcontrol.Boosterclicked);
 	}
 
 	[Fact]
@@ -109,11 +115,14 @@ public class GoalTests : Play
 		Assert.True(Gamecontrol.Gamestopnow);
 		Host.Run(2.1f);
 		Assert.False(Gamecontrol.Gamestopnow || ui.Resumpageset.activeSelf);
+		Touch("Coin");
 		Move(AIcontrol.Obj, ui.Checkpointobj.transform.position.z);
+		Host.Run(0.3f);
+		Move(bike, ui.Checkpointobj.transform.position.z);
 		Host.Run(2.6f);
 		Assert.True(ui.Challengefailed);
 		Assert.Equal("YOU LOSE!", ui.Multiplayertext.text);
-		Assert.Equal(0, PlayerPrefs.GetInt(Upgradepage.Totalcash));
+		Assert.Equal(Gamecontrol.Collectedcoins, PlayerPrefs.GetInt(Upgradepage.Totalcash));
 	}
 
 	[Fact]
@@ -128,6 +137,9 @@ public class GoalTests : Play
 		Host.Run(1.1f);
 		Assert.False(bike.IsBooster || bike.Nitroeffect.activeSelf);
 		Assert.True(bike.Boostercount <= 0);
+		UIcontrol.Obj.Accelnow();
+		Host.Run(1);
+		Assert.Equal(bike.Maxspeed, bike.speed);
 	}
 
 	[Fact]
