@@ -156,6 +156,10 @@ public static class Scenes
 
 		Light sun = Make("Directionallight").AddComponent<Light>();
 		sun.color = new Color(1, 1, 0.9f);
+		// The scene's own day lighting, as its scene file holds it; UIcontrol sets the night values.
+		RenderSettings.ambientLight = new Color(0.8f, 0.8f, 0.8f);
+		RenderSettings.fogColor = new Color(0.7f, 0.8f, 0.9f);
+		RenderSettings.skybox = new Material();
 
 		GameObject canvas = Make("Canvas");
 		UIcontrol ui = canvas.AddComponent<UIcontrol>();
@@ -302,6 +306,7 @@ public static class Scenes
 		body.layer = 8;
 		GameObject score = Make(number > 8 ? "Heavy Scoretrigger" : "Scoretrigger", car);
 		score.tag = "Scoretrigger";
+		score.layer = 2;
 		Box(score, new Vector3(0, 0.1f, 0), new Vector3(30, 1.8f, 1), true);
 		MovingAICar driver = car.AddComponent<MovingAICar>();
 		driver.Bodyobj = body;

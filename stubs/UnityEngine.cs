@@ -332,7 +332,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Nearest active collider along the ray, triggers too, leaving out any the ray starts inside.
+		// Nearest active collider along the ray, triggers too, leaving out layer 2 ("Ignore Raycast")
+		// and any the ray starts inside.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default;
@@ -344,7 +345,7 @@ namespace UnityEngine
 			{
 				var (lo, hi) = c.Bounds();
 				float[] min = { lo.x, lo.y, lo.z }, max = { hi.x, hi.y, hi.z };
-				if (Enumerable.Range(0, 3).All(a => min[a] < o[a] && o[a] < max[a]) || Enumerable.Range(0, 3).Any(a => min[a] == max[a])) continue;
+				if (c.gameObject.layer == 2 || Enumerable.Range(0, 3).All(a => min[a] < o[a] && o[a] < max[a]) || Enumerable.Range(0, 3).Any(a => min[a] == max[a])) continue;
 				float near = 0, far = best;
 				for (int a = 0; a < 3 && near <= far; a++)
 				{

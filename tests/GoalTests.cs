@@ -85,6 +85,9 @@ public class GoalTests : Play
 		Host.Run(1);
 		Assert.True(AIcontrol.Travelleddistance > 0);
 		Assert.True(ui.AIplayericon.transform.localPosition.x > 0 && ui.Playericon.transform.localPosition.x > 0);
+		Vehicleahead(rider, 4, 10);
+		Host.Frame();
+		Assert.False(rider.CheckLeftandRight || AIcontrol.Leftlean || AIcontrol.Rightlean);
 		Vehicleahead(rider, 0, 10);
 		Host.Frame();
 		Assert.True(rider.CheckLeftandRight && (AIcontrol.Leftlean || AIcontrol.Rightlean));

@@ -33,6 +33,14 @@ public class RaceTests : Play
 		Assert.Equal(ui.Nightcolor, RenderSettings.ambientLight);
 		Assert.Equal(ui.Directionlightcolor, ui.Directionlightref.color);
 		Assert.True(bike.Sportlightobj.gameObject.activeSelf);
+
+		ui.Nextbuttonclicked();
+		Host.Run(1.7f);
+		Get<Daynightmodeselection>().Onewayclicked(false);
+		Ride();
+		Assert.NotEqual(UIcontrol.Obj.Nightcolor, RenderSettings.ambientLight);
+		Assert.NotEqual(UIcontrol.Obj.Nightfogcolor, RenderSettings.fogColor);
+		Assert.NotSame(UIcontrol.Obj.Nightskybox, RenderSettings.skybox);
 	}
 
 	[Fact]
