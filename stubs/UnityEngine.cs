@@ -341,7 +341,7 @@ namespace UnityEngine
 			float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
 			float best = maxDistance;
 			bool found = false;
-			foreach (Collider c in Host.ActiveColliders())
+			foreach (Collider c in Object.FindObjectsOfType<Collider>(false))
 			{
 				var (lo, hi) = c.Bounds();
 				float[] min = { lo.x, lo.y, lo.z }, max = { hi.x, hi.y, hi.z };
@@ -582,19 +582,16 @@ namespace UnityEngine
 				if (Runs(b) && b.started) Send(b, message);
 		}
 
-		internal static Collider[] ActiveColliders() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray();
-
 		static void PhysicsStep(float dt)
 		{
-			foreach (Rigidbody rb in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToArray())
+			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>(false))
 			{
 				if (rb.isKinematic) continue;
 				Vector3 v = rb.velocity;
 				if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				rb.transform.position = rb.transform.position + v * dt;
 			}
-			Collider[] all = ActiveColliders();
+			Collider[] all = Object.FindObjectsOfType<Collider>(false);
 			var bounds = all.Select(c => c.Bounds()).ToArray();
 			var bodies = all.Select(c => c.attachedRigidbody).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
