@@ -28,8 +28,7 @@ public class GoalTests : Play
 			Assert.Equal(number + 2, PlayerPrefs.GetInt(Upgradepage.Totalchallengesunlocked));
 			Assert.Equal(cash + goal.Missionrewardvalue + goal.Cointargetvalue, PlayerPrefs.GetInt(Upgradepage.Totalcash));
 			if (number == 2) Assert.Equal("2", ui.Overtakecounttext.text);
-			ui.Nextbuttonclicked();
-			Host.Run(1.7f);
+			Next();
 		}
 	}
 
@@ -101,8 +100,7 @@ public class GoalTests : Play
 		Assert.Equal(Gamecontrol.Collectedcoins, PlayerPrefs.GetInt(Upgradepage.Totalcash));
 
 		// Next within the rider's 4 s boost: the next race's rider starts without it.
-		ui.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Ride();
 		Assert.False(AIcontrol.Boosterclicked);
 	}

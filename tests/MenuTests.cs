@@ -159,7 +159,7 @@ public class MenuTests : Play
 	{
 		Upgradepage bikes = Get<Upgradepage>();
 		bikes.Upgradeup();
-		GameObject bikebutton = Host.Objects.First(o => o.name == "Unlockallbikes");
+		GameObject bikebutton = Find("Unlockallbikes");
 		Assert.True(bikebutton.activeSelf);
 		Upgradepage.Addcash(bikes.Bikeprices.Sum());
 		for (int i = 1; i < 9; i++)
@@ -205,8 +205,7 @@ public class MenuTests : Play
 	public void Back_from_a_race_reopens_the_page_the_player_came_from()
 	{
 		Race();
-		UIcontrol.Obj.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Assert.True(Get<Daynightmodeselection>().gameObject.activeSelf);
 		Assert.False(Get<Menupage>().gameObject.activeSelf);
 
@@ -222,8 +221,7 @@ public class MenuTests : Play
 		Host.Run(1.1f);
 		Get<Modeselectionpage>().Multiplayerbuttonclick();
 		Ride();
-		UIcontrol.Obj.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Assert.True(Get<Upgradepage>().gameObject.activeSelf);
 		Assert.False(Get<Missionselectionpage>().gameObject.activeSelf);
 	}

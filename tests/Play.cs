@@ -83,6 +83,14 @@ public abstract class Play
 	{
 		Get<Missionselectionpage>().Challengeclicked(number);
 		Reach(Ride(), UIcontrol.Obj.Allmissions[number]);
+		Next();
+	}
+
+	/// <summary>
+	/// Next on the results page, then the Menu scene until its page has slid in.
+	/// </summary>
+	protected static void Next()
+	{
 		UIcontrol.Obj.Nextbuttonclicked();
 		Host.Run(1.7f);
 	}

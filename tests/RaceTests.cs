@@ -34,8 +34,7 @@ public class RaceTests : Play
 		Assert.Equal(ui.Directionlightcolor, ui.Directionlightref.color);
 		Assert.True(bike.Sportlightobj.gameObject.activeSelf);
 
-		ui.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Get<Daynightmodeselection>().Onewayclicked(false);
 		Ride();
 		Assert.NotEqual(UIcontrol.Obj.Nightcolor, RenderSettings.ambientLight);
@@ -287,8 +286,7 @@ public class RaceTests : Play
 		Assert.Equal("2", ui.Overtakecounttext.text);
 		Assert.Equal(Mathf.CeilToInt(Gamecontrol.Travelleddistance).ToString(), ui.Travelleddistance.text);
 		Assert.Equal(53, PlayerPrefs.GetInt(Upgradepage.Totalcash));
-		ui.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Assert.True(Menupage.Obj);
 		Assert.Equal(0, Gamecontrol.Collectedcoins);
 		Assert.Equal(0, Gamecontrol.Travelleddistance);
@@ -315,8 +313,7 @@ public class RaceTests : Play
 		cam.Checkcamveiew();
 		Assert.Equal(1, cam.Camviewvalue);
 		Assert.Null(cam.transform.parent);
-		UIcontrol.Obj.Nextbuttonclicked();
-		Host.Run(1.7f);
+		Next();
 		Get<Daynightmodeselection>().Onewayclicked(false);
 		Ride();
 		Assert.False(UIcontrol.Obj.Camerahelpobj.activeSelf);
