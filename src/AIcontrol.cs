@@ -252,10 +252,12 @@ public class AIcontrol : MonoBehaviour
 				if(TakeLeftlean)
 				{
 					Leftlean = true;
+					Rightlean = false;
 				}
 				if(TakeRightlean)
 				{
 					Rightlean = true;
+					Leftlean = false;
 				} 
 			} 
 		}

@@ -110,7 +110,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 		} 
 		
 		// Later spawns go 500 units plus the gap ahead, beyond the initial batch.
-		offsetvalue = Playerobj.transform.position.z + 500; 
+		offsetvalue = 500; 
 	}
 
 	IEnumerator Delaycreate(int indexvalue)

@@ -61,6 +61,9 @@ public class Checkbooster : MonoBehaviour {
 		if (currentpos.z > Playerpos.z + 50.0f) {
 			Movenow=true;
 		}
+		else{
+			Movenow=false;
+		}
 
 	}
 }

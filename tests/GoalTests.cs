@@ -87,9 +87,13 @@ public class GoalTests : Play
 		Vehicleahead(rider, 4, 10);
 		Host.Frame();
 		Assert.False(rider.CheckLeftandRight || AIcontrol.Leftlean || AIcontrol.Rightlean);
-		Vehicleahead(rider, 0, 10);
+		Vehicleahead(rider, 0.5f, 10);
 		Host.Frame();
-		Assert.True(rider.CheckLeftandRight && (AIcontrol.Leftlean || AIcontrol.Rightlean));
+		Assert.True(rider.CheckLeftandRight && AIcontrol.Leftlean && !AIcontrol.Rightlean);
+		// The left lane fills while the rider still has a vehicle ahead: it turns right instead.
+		Vehicleahead(rider, -1.5f, 10);
+		Host.Frame();
+		Assert.True(AIcontrol.Rightlean && !AIcontrol.Leftlean);
 		Host.Run(29);
 		Assert.True(AIcontrol.Boosterclicked && rider.Nitroeffect.activeSelf);
 		Move(bike, ui.Checkpointobj.transform.position.z);
