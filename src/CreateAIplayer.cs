@@ -10,17 +10,17 @@ public class CreateAIplayer : MonoBehaviour {
 	void Awake () {
 	
 		if (Menupage.IsMultiplayer) {
-			GameObject obj6 = Instantiate (Resources.Load ("Sportbike" + Random.Range(1,10)) as GameObject, transform.position, Quaternion.identity);
-			obj6.name = "AIPlayer";
+			GameObject AIplayerobj = Instantiate (Resources.Load ("Sportbike" + Random.Range(1,10)) as GameObject, transform.position, Quaternion.identity);
+			AIplayerobj.name = "AIPlayer";
 			// The prefab carries both controllers; removing Gamecontrol keeps the player singleton
 			// and the player input off this bike.
-			if(obj6.GetComponent<Gamecontrol>())
+			if(AIplayerobj.GetComponent<Gamecontrol>())
 			{
-				Destroy(obj6.GetComponent<Gamecontrol>());
+				Destroy(AIplayerobj.GetComponent<Gamecontrol>());
 			}
-			if(obj6.GetComponent<AIcontrol>())
+			if(AIplayerobj.GetComponent<AIcontrol>())
 			{
-				AIcontrol.Obj=obj6.GetComponent<AIcontrol>();
+				AIcontrol.Obj=AIplayerobj.GetComponent<AIcontrol>();
 			}
 		}
 	}

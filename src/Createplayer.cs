@@ -8,17 +8,17 @@ public class Createplayer : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		GameObject obj6 = Instantiate (Resources.Load ("Sportbike" + (Upgradepage.Bikeindexvalue + 1)) as GameObject, transform.position, Quaternion.identity);
-		obj6.name = "Player";
+		GameObject Playerobj = Instantiate (Resources.Load ("Sportbike" + (Upgradepage.Bikeindexvalue + 1)) as GameObject, transform.position, Quaternion.identity);
+		Playerobj.name = "Player";
 		// The opposite of CreateAIplayer: the AI brain is removed so that only player input drives
 		// this bike.
-		if(obj6.GetComponent<AIcontrol>())
+		if(Playerobj.GetComponent<AIcontrol>())
 		{
-			Destroy(obj6.GetComponent<AIcontrol>());
+			Destroy(Playerobj.GetComponent<AIcontrol>());
 		}
-		if (obj6.GetComponent<Gamecontrol>()) {
+		if (Playerobj.GetComponent<Gamecontrol>()) {
 			// Set in Awake so that the Start methods of other scripts can find the player.
-			Gamecontrol.Obj=obj6.GetComponent<Gamecontrol>();
+			Gamecontrol.Obj=Playerobj.GetComponent<Gamecontrol>();
 		}
 	}
 }
