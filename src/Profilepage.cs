@@ -31,7 +31,7 @@ public class Profilepage : MonoBehaviour
     // page open.
     if(_Inputfieldref.text.Length > 3)
     {
-      PlayerPrefs.SetString(Upgradepage.Username,_Inputfieldref.text.ToString());
+      PlayerPrefs.SetString(Upgradepage.Username,_Inputfieldref.text);
       gameObject.SetActive(false);
     }
     else
