@@ -66,8 +66,8 @@ public class AIcontrol : MonoBehaviour
 	Vector3 Handlerot;
 	bool Dontcrashnow;	 
 	public bool IsInAir;
-	private int value;
-	private int count;
+	private int Overtakescore;
+	private int Overtakecount;
 	/***********************************Monobehaviour functions************************/ 
 	void Awake()
 	{ 

@@ -20,17 +20,17 @@ public class Checkunlockbutton : MonoBehaviour
 	{
 		if(_Currentbuttonstatus == Buttonstats.unlockallbikes)
 		{
-			int value = 0;
+			int Ownedbikes = 0;
 			// Counts '1' characters in the unlock string; the button hides once at least 9 bikes
 			// are owned. An empty or missing key gives a count of 0, so the button stays visible.
 			char[] Alldatastring = PlayerPrefs.GetString(Upgradepage.Bikesunlocked).ToCharArray(); 
 			for (int i = 0; i < Alldatastring.Length; i++) {
 				if (Alldatastring [i] == '1') {
-					value++;
+					Ownedbikes++;
 				}
 			}
 
-			if(value >= 9)
+			if(Ownedbikes >= 9)
 			{
 				this.gameObject.SetActive(false); 
 			}

@@ -441,16 +441,16 @@ public class Gamecontrol : MonoBehaviour {
 		}
 	}
 
-	int value;
-	int count;
+	int Overtakescore;
+	int Overtakecount;
 
 	void OnTriggerEnter(Collider col)
 	{
 		if (col.transform.CompareTag ("Scoretrigger")) {
 			col.gameObject.SetActive(false);
 			// int Random.Range excludes its upper bound, so the score is 3 to 9.
-			value=Random.Range(3,10);
-			UIcontrol.Obj.ShowScoretext(value);
+			Overtakescore=Random.Range(3,10);
+			UIcontrol.Obj.ShowScoretext(Overtakescore);
 			Boostercount+=10.0f;
 			Boostercount = Mathf.Clamp(Boostercount,0.0f,100.0f);
 			_UIcontrolobj.Boosterfillimg.fillAmount=Boostercount/100.0f;
@@ -471,13 +471,13 @@ public class Gamecontrol : MonoBehaviour {
 
 
 			}
-			// count counts the overtakes, so this voice plays on the first and every tenth one
-			// after it when it is worth more than 6.
-			if(value>6 && count%10==0)
+			// Overtakecount counts the overtakes, so this voice plays on the first and every tenth
+			// one after it when it is worth more than 6.
+			if(Overtakescore>6 && Overtakecount%10==0)
 			{
 				PlayplayerSolovoicenow(5);
 			}
-			count++;
+			Overtakecount++;
 
 		}
 		

@@ -59,10 +59,10 @@ public class Missionselectionpage : MonoBehaviour {
 			this.ShowUpgradepage();   
 			Menupage.Checkistwoway = false;  
 			Menupage.Nightmode = false;
-			// Random.Range(int,int) excludes the max, so the value is 1..99 and night is chosen
+			// Random.Range(int,int) excludes the max, so Nightroll is 1..99 and night is chosen
 			// for 71..99, about 29/99.
-			int value = Random.Range(1,100); 
-			if(value >70)
+			int Nightroll = Random.Range(1,100); 
+			if(Nightroll >70)
 			{
 				Menupage.Nightmode = true;
 			}

@@ -44,14 +44,15 @@ public class Modeselectionpage : MonoBehaviour {
 	{ 
 		Menupage.Checkistwoway = false;  
 		Menupage.Nightmode = false;
-		// Night when value is 41..99 (59 of 99). myvalue is 1..9, so two-way for 5..9 (5 of 9).
-		int value = Random.Range(1,100); 
-		int myvalue = Random.Range(1,10);
-		if(value >40)
+		// Night when Nightroll is 41..99 (59 of 99). Twowayroll is 1..9, so two-way for 5..9
+		// (5 of 9).
+		int Nightroll = Random.Range(1,100); 
+		int Twowayroll = Random.Range(1,10);
+		if(Nightroll >40)
 		{
 			Menupage.Nightmode = true;
 		}
-		if(myvalue>4)
+		if(Twowayroll>4)
 		{
 			Menupage.Checkistwoway = true;
 		} 
