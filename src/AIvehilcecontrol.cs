@@ -54,7 +54,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 		this.InvokeRepeating("CheckPlayerspeed",1,AIgeneratetime);
 		this.InvokeRepeating("CheckBoosters",1,5);
 		this.InvokeRepeating("Moretraffic",1,60);
-		CreateInitialAIplayers();  
+		CreateInitialVehicles();  
 	} 
 
 	void CheckPlayerspeed()
@@ -62,7 +62,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 		// Traffic and coins only spawn above 30 speed, so stopped or slow play adds nothing.
 		if( Playerrigidbody.velocity.magnitude > 30)
 		{
-			CreatePlayernow();
+			CreateVehiclenow();
 			Createcoins();
 		}
 	} 
@@ -100,7 +100,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 				 this.InvokeRepeating("CheckPlayerspeed",1,AIgeneratetime); 
 	}
 
-	void CreateInitialAIplayers()
+	void CreateInitialVehicles()
 	{
 		// Ten vehicles are placed 50 units apart ahead of the player; all coroutines wait the same
 		// 0.15 s.
@@ -143,7 +143,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 		Createsidebyside = true; 
 	}
 
-	void CreatePlayernow()
+	void CreateVehiclenow()
 	{
 		pos.z = Playerobj.transform.position.z + randomgap + offsetvalue;  
 		if(!Istwoway)
